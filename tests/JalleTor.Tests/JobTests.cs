@@ -30,6 +30,8 @@ namespace JalleTor.Tests
 
         private void Start()
         {
+            // The build makes MercuryFiles beside the exe only; the tests run in their own folder.
+            Directory.CreateDirectory("MercuryFiles");
             form = new JalleTor();
             form.Show();
         }
@@ -216,7 +218,6 @@ namespace JalleTor.Tests
         public void UpgradeSendsTheModelsFirmwareFile()
         {
             Start();
-            Directory.CreateDirectory("MercuryFiles");
             Connect("127.0.0.1", "SCP 1 on-line");
             ClickAndAnswerYes("bttnUpgradeFirmware");
             Assert.Equal(Color.Red, Line("Could not find firmware upgrade file for model EP1502").ForeColor);
