@@ -135,30 +135,30 @@ namespace JalleTor
                 dnsType = 0x1; //Auto DNS
 
             System.Net.IPAddress ip;
-            // TryParse also accepts IPv6 text and short forms such as "10.1". PrepareIntAddress
-            // only reads the first four bytes of the result.
-            if (!System.Net.IPAddress.TryParse(tbIPAddress.Text, out ip))
+            // TryParse also accepts IPv6 text and short forms such as "10.1", so each address must
+            // also be IPv4 and written in four parts.
+            if (!System.Net.IPAddress.TryParse(tbIPAddress.Text, out ip) || ip.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || tbIPAddress.Text.Split('.').Length != 4)
             {
                 lblWarning.Text = "Illegal format of controller IP Address.";
                 return;
             }
 
             System.Net.IPAddress subnetMask;
-            if (!System.Net.IPAddress.TryParse(this.tbSubnet.Text, out subnetMask))
+            if (!System.Net.IPAddress.TryParse(this.tbSubnet.Text, out subnetMask) || subnetMask.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || this.tbSubnet.Text.Split('.').Length != 4)
             {
                 lblWarning.Text = "Illegal format of controller subnet mask.";
                 return;
             }
 
             System.Net.IPAddress gateway;
-            if (!System.Net.IPAddress.TryParse(this.tbGateway.Text, out gateway))
+            if (!System.Net.IPAddress.TryParse(this.tbGateway.Text, out gateway) || gateway.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || this.tbGateway.Text.Split('.').Length != 4)
             {
                 lblWarning.Text = "Illegoal format of controller gateway address";
                 return;
             }
 
             System.Net.IPAddress dnsAddress;
-            if (!System.Net.IPAddress.TryParse(this.tbDNSAddress.Text, out dnsAddress))
+            if (!System.Net.IPAddress.TryParse(this.tbDNSAddress.Text, out dnsAddress) || dnsAddress.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || this.tbDNSAddress.Text.Split('.').Length != 4)
             {
                 lblWarning.Text = "Illegal address of DNS IP Address";
                 return;

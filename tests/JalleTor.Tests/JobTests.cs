@@ -265,16 +265,20 @@ namespace JalleTor.Tests
         {
             Start();
             Connect("127.0.0.1", "SCP 1 on-line");
-            string shownAddress = null, warning = null;
-            bool openAfterWarning = false;
+            string shownAddress = null;
+            var warnings = new System.Collections.Generic.List<string>();
+            bool openAfterWarning = true;
             OnDialog(dialog =>
             {
                 Control address = Field<Control>(dialog, "tbIPAddress");
                 shownAddress = address.Text;
-                address.Text = "127.0.0.300";
-                Field<Button>(dialog, "bttnApplyNetworkSettings").PerformClick();
-                warning = Field<Control>(dialog, "lblWarning").Text;
-                openAfterWarning = dialog.Visible;
+                foreach (string illegal in new[] { "127.0.0.300", "127.2", "::1" })
+                {
+                    address.Text = illegal;
+                    Field<Button>(dialog, "bttnApplyNetworkSettings").PerformClick();
+                    warnings.Add(Field<Control>(dialog, "lblWarning").Text);
+                    openAfterWarning &= dialog.Visible;
+                }
                 address.Text = "127.0.0.2";
                 Field<Button>(dialog, "bttnApplyNetworkSettings").PerformClick();
             });
@@ -282,7 +286,7 @@ namespace JalleTor.Tests
             WaitFor(() => LineAfter("913 1", "SCP 1 on-line") != null);
 
             Assert.Equal("127.0.0.1", shownAddress);
-            Assert.Equal("Illegal format of controller IP Address.", warning);
+            Assert.All(warnings, warning => Assert.Equal("Illegal format of controller IP Address.", warning));
             Assert.True(openAfterWarning);
             Assert.NotNull(Line("902 1 2 2130706434 -16777216 2130706433 \"02:00:00:12:34:56\" 1 2130706433 0"));
 
