@@ -135,30 +135,28 @@ namespace JalleTor
                 dnsType = 0x1; //Auto DNS
 
             System.Net.IPAddress ip;
-            // TryParse also accepts IPv6 text and short forms such as "10.1", so each address must
-            // also be IPv4 and written in four parts.
-            if (!System.Net.IPAddress.TryParse(tbIPAddress.Text, out ip) || ip.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || tbIPAddress.Text.Split('.').Length != 4)
+            if (!TryParseIPv4(tbIPAddress.Text, out ip))
             {
                 lblWarning.Text = "Illegal format of controller IP Address.";
                 return;
             }
 
             System.Net.IPAddress subnetMask;
-            if (!System.Net.IPAddress.TryParse(this.tbSubnet.Text, out subnetMask) || subnetMask.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || this.tbSubnet.Text.Split('.').Length != 4)
+            if (!TryParseIPv4(this.tbSubnet.Text, out subnetMask))
             {
                 lblWarning.Text = "Illegal format of controller subnet mask.";
                 return;
             }
 
             System.Net.IPAddress gateway;
-            if (!System.Net.IPAddress.TryParse(this.tbGateway.Text, out gateway) || gateway.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || this.tbGateway.Text.Split('.').Length != 4)
+            if (!TryParseIPv4(this.tbGateway.Text, out gateway))
             {
                 lblWarning.Text = "Illegoal format of controller gateway address";
                 return;
             }
 
             System.Net.IPAddress dnsAddress;
-            if (!System.Net.IPAddress.TryParse(this.tbDNSAddress.Text, out dnsAddress) || dnsAddress.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || this.tbDNSAddress.Text.Split('.').Length != 4)
+            if (!TryParseIPv4(this.tbDNSAddress.Text, out dnsAddress))
             {
                 lblWarning.Text = "Illegal address of DNS IP Address";
                 return;
@@ -186,6 +184,15 @@ namespace JalleTor
                 return;
             }
             Close();
+        }
+
+        /// <summary>
+        /// IPAddress.TryParse also accepts IPv6 text and short forms such as "10.1", so the text
+        /// must also be IPv4 and written in four parts.
+        /// </summary>
+        private static bool TryParseIPv4(string text, out System.Net.IPAddress ip)
+        {
+            return System.Net.IPAddress.TryParse(text, out ip) && ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && text.Split('.').Length == 4;
         }
 
         public int PrepareIntAddress(System.Net.IPAddress ip)
