@@ -175,8 +175,8 @@ namespace JalleTor
                 // value starting with "p" selects hub.example and every other value selects
                 // hub-test.example. For example, ConnectTo "Production" with "TLS Required" and
                 // port 3001 gives: 903 1 0 3 2 0 3001 20 0 "hub.example".
-                string SigmaBrama = ConfigurationManager.AppSettings["ConnectTo"];
-                if (SigmaBrama.ToLower().StartsWith("p"))
+                string connectTo = ConfigurationManager.AppSettings["ConnectTo"];
+                if (connectTo.ToLower().StartsWith("p"))
                 {
                     // Commands 903 and 904 differ only in their leading code. Both carry the same
                     // security value, port and host, so keep the two lines in step when changing
