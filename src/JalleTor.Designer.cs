@@ -47,8 +47,8 @@ namespace JalleTor
             this.label7 = new System.Windows.Forms.Label();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.callaRexLoginToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.lanriBexWebsiteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.lanriBexWebsiteToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bttnClear = new System.Windows.Forms.Button();
@@ -253,27 +253,27 @@ namespace JalleTor
             // toolStripMenuItem1
             // 
             this.toolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.callaRexLoginToolStripMenuItem,
             this.lanriBexWebsiteToolStripMenuItem,
-            this.lanriBexWebsiteToolStripMenuItem1,
             this.aboutToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.toolStripMenuItem1.Name = "toolStripMenuItem1";
             this.toolStripMenuItem1.Size = new System.Drawing.Size(82, 20);
             this.toolStripMenuItem1.Text = "Information";
             // 
+            // callaRexLoginToolStripMenuItem
+            // 
+            this.callaRexLoginToolStripMenuItem.Name = "callaRexLoginToolStripMenuItem";
+            this.callaRexLoginToolStripMenuItem.Size = new System.Drawing.Size(156, 22);
+            this.callaRexLoginToolStripMenuItem.Text = "CallaRex Login";
+            this.callaRexLoginToolStripMenuItem.Click += new System.EventHandler(this.callaRexLoginToolStripMenuItem_Click);
+            // 
             // lanriBexWebsiteToolStripMenuItem
             // 
             this.lanriBexWebsiteToolStripMenuItem.Name = "lanriBexWebsiteToolStripMenuItem";
             this.lanriBexWebsiteToolStripMenuItem.Size = new System.Drawing.Size(156, 22);
-            this.lanriBexWebsiteToolStripMenuItem.Text = "CallaRex Login";
+            this.lanriBexWebsiteToolStripMenuItem.Text = "LanriBex Website";
             this.lanriBexWebsiteToolStripMenuItem.Click += new System.EventHandler(this.lanriBexWebsiteToolStripMenuItem_Click);
-            // 
-            // lanriBexWebsiteToolStripMenuItem1
-            // 
-            this.lanriBexWebsiteToolStripMenuItem1.Name = "lanriBexWebsiteToolStripMenuItem1";
-            this.lanriBexWebsiteToolStripMenuItem1.Size = new System.Drawing.Size(156, 22);
-            this.lanriBexWebsiteToolStripMenuItem1.Text = "LanriBex Website";
-            this.lanriBexWebsiteToolStripMenuItem1.Click += new System.EventHandler(this.lanriBexWebsiteToolStripMenuItem1_Click);
             // 
             // aboutToolStripMenuItem
             // 
@@ -469,12 +469,12 @@ namespace JalleTor
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem lanriBexWebsiteToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem callaRexLoginToolStripMenuItem;
         private System.Windows.Forms.Button bttnClear;
         public System.Windows.Forms.ListView lvOutput;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.Button bttnReset;
-        private System.Windows.Forms.ToolStripMenuItem lanriBexWebsiteToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem lanriBexWebsiteToolStripMenuItem;
         private System.Windows.Forms.Button tbInfo;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;

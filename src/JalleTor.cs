@@ -424,12 +424,12 @@ namespace JalleTor
         #endregion
 
         #region Toolstrip
-        private void lanriBexWebsiteToolStripMenuItem_Click(object sender, EventArgs e)
+        private void callaRexLoginToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Process.Start("https://login.example");
         }
 
-        private void lanriBexWebsiteToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void lanriBexWebsiteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Process.Start("http://www.vendor.example/");
         }
