@@ -55,7 +55,7 @@ namespace JalleTor
             this.lvOutput = new System.Windows.Forms.ListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.bttnReset = new System.Windows.Forms.Button();
-            this.tbInfo = new System.Windows.Forms.Button();
+            this.bttnInfo = new System.Windows.Forms.Button();
             this.panel1 = new System.Windows.Forms.Panel();
             this.bttnOEMCode = new System.Windows.Forms.Button();
             this.bttnAdvanced = new System.Windows.Forms.Button();
@@ -329,15 +329,15 @@ namespace JalleTor
             this.bttnReset.UseVisualStyleBackColor = true;
             this.bttnReset.Click += new System.EventHandler(this.bttnReset_Click);
             // 
-            // tbInfo
+            // bttnInfo
             // 
-            this.tbInfo.Location = new System.Drawing.Point(102, 70);
-            this.tbInfo.Name = "tbInfo";
-            this.tbInfo.Size = new System.Drawing.Size(85, 23);
-            this.tbInfo.TabIndex = 24;
-            this.tbInfo.Text = "Info";
-            this.tbInfo.UseVisualStyleBackColor = true;
-            this.tbInfo.Click += new System.EventHandler(this.tbInfo_Click);
+            this.bttnInfo.Location = new System.Drawing.Point(102, 70);
+            this.bttnInfo.Name = "bttnInfo";
+            this.bttnInfo.Size = new System.Drawing.Size(85, 23);
+            this.bttnInfo.TabIndex = 24;
+            this.bttnInfo.Text = "Info";
+            this.bttnInfo.UseVisualStyleBackColor = true;
+            this.bttnInfo.Click += new System.EventHandler(this.bttnInfo_Click);
             // 
             // panel1
             // 
@@ -406,7 +406,7 @@ namespace JalleTor
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(667, 540);
-            this.Controls.Add(this.tbInfo);
+            this.Controls.Add(this.bttnInfo);
             this.Controls.Add(this.bttnReset);
             this.Controls.Add(this.bttnClear);
             this.Controls.Add(this.tbCallaRexPort);
@@ -475,7 +475,7 @@ namespace JalleTor
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.Button bttnReset;
         private System.Windows.Forms.ToolStripMenuItem lanriBexWebsiteToolStripMenuItem;
-        private System.Windows.Forms.Button tbInfo;
+        private System.Windows.Forms.Button bttnInfo;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.ComboBox cbSecurity;

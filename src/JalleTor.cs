@@ -542,7 +542,7 @@ namespace JalleTor
             }
         }
 
-        private void tbInfo_Click(object sender, EventArgs e)
+        private void bttnInfo_Click(object sender, EventArgs e)
         {
             if (!IsOnline()) return;
 

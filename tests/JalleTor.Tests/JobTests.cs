@@ -192,11 +192,11 @@ namespace JalleTor.Tests
         public void InfoAsksForConnectionThenShowsTheIDReport()
         {
             Start();
-            Click("tbInfo");
+            Click("bttnInfo");
             Assert.NotNull(Line("Please connect to the controller first"));
 
             Connect("127.0.0.1", "SCP 1 on-line");
-            Click("tbInfo");
+            Click("bttnInfo");
             WaitFor(() => LineAfter("401 1", "MAC address: 02:00:00:12:34:56") != null);
             Assert.NotNull(LineAfter("401 1", "Model: EP1502"));
             Assert.NotNull(LineAfter("401 1", "Firmware version: " + form.ReportedVersion));
@@ -224,7 +224,7 @@ namespace JalleTor.Tests
 
             Upgrade("1.281");
             Assert.NotNull(Line("206 1 \""));
-            Click("tbInfo");
+            Click("bttnInfo");
             WaitFor(() => LineAfter("401 1", "Firmware version: 1.281") != null);
         }
 
