@@ -58,7 +58,7 @@ namespace JalleTor
             this.bttnInfo = new System.Windows.Forms.Button();
             this.panel1 = new System.Windows.Forms.Panel();
             this.bttnOEMCode = new System.Windows.Forms.Button();
-            this.bttnAdvanced = new System.Windows.Forms.Button();
+            this.bttnNetworkSettings = new System.Windows.Forms.Button();
             this.panel2 = new System.Windows.Forms.Panel();
             this.cbSecurity = new System.Windows.Forms.ComboBox();
             this.label8 = new System.Windows.Forms.Label();
@@ -343,7 +343,7 @@ namespace JalleTor
             // 
             this.panel1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.panel1.Controls.Add(this.bttnOEMCode);
-            this.panel1.Controls.Add(this.bttnAdvanced);
+            this.panel1.Controls.Add(this.bttnNetworkSettings);
             this.panel1.Location = new System.Drawing.Point(12, 27);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(459, 109);
@@ -359,15 +359,15 @@ namespace JalleTor
             this.bttnOEMCode.UseVisualStyleBackColor = true;
             this.bttnOEMCode.Click += new System.EventHandler(this.bttnOEMCode_Click);
             // 
-            // bttnAdvanced
+            // bttnNetworkSettings
             // 
-            this.bttnAdvanced.Location = new System.Drawing.Point(346, 42);
-            this.bttnAdvanced.Name = "bttnAdvanced";
-            this.bttnAdvanced.Size = new System.Drawing.Size(85, 23);
-            this.bttnAdvanced.TabIndex = 0;
-            this.bttnAdvanced.Text = "Network Settings";
-            this.bttnAdvanced.UseVisualStyleBackColor = true;
-            this.bttnAdvanced.Click += new System.EventHandler(this.bttnAdvanced_Click);
+            this.bttnNetworkSettings.Location = new System.Drawing.Point(346, 42);
+            this.bttnNetworkSettings.Name = "bttnNetworkSettings";
+            this.bttnNetworkSettings.Size = new System.Drawing.Size(85, 23);
+            this.bttnNetworkSettings.TabIndex = 0;
+            this.bttnNetworkSettings.Text = "Network Settings";
+            this.bttnNetworkSettings.UseVisualStyleBackColor = true;
+            this.bttnNetworkSettings.Click += new System.EventHandler(this.bttnNetworkSettings_Click);
             // 
             // panel2
             // 
@@ -480,7 +480,7 @@ namespace JalleTor
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.ComboBox cbSecurity;
         private System.Windows.Forms.Label label8;
-        private System.Windows.Forms.Button bttnAdvanced;
+        private System.Windows.Forms.Button bttnNetworkSettings;
         private System.Windows.Forms.Button bttnOEMCode;
     }
 }

@@ -442,7 +442,7 @@ namespace JalleTor
         #endregion
 
         #region Buttons
-        private void bttnAdvanced_Click(object sender, EventArgs e)
+        private void bttnNetworkSettings_Click(object sender, EventArgs e)
         {
             string[] cmd = new string[1] { "900 1 2" };
             comms.SendCommands(cmd, false);

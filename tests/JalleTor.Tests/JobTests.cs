@@ -282,7 +282,7 @@ namespace JalleTor.Tests
                 address.Text = "127.0.0.2";
                 Field<Button>(dialog, "bttnApplyNetworkSettings").PerformClick();
             });
-            Click("bttnAdvanced");
+            Click("bttnNetworkSettings");
             WaitFor(() => LineAfter("913 1", "SCP 1 on-line") != null);
 
             Assert.Equal("127.0.0.1", shownAddress);
@@ -296,7 +296,7 @@ namespace JalleTor.Tests
                 readBack = Field<Control>(dialog, "tbIPAddress").Text;
                 Field<Button>(dialog, "bttnCancel").PerformClick();
             });
-            Click("bttnAdvanced");
+            Click("bttnNetworkSettings");
             WaitFor(() => readBack != null);
             Assert.Equal("127.0.0.2", readBack);
         }
@@ -334,7 +334,7 @@ namespace JalleTor.Tests
         {
             Start();
             Connect("127.0.0.2", "SCP 1 off-line: Timeout");
-            Click("bttnAdvanced");
+            Click("bttnNetworkSettings");
             Assert.Equal(Color.Red, LineAfter("900 1 2", "Command refused by the driver, error 3").ForeColor);
 
             Connect("127.0.0.1", "SCP 1 on-line");
