@@ -74,8 +74,7 @@ namespace JalleTor
         {
             if (this.lvOutput.InvokeRequired)
             {
-                AddListViewItemDelegate LvItem = new AddListViewItemDelegate(AddListViewItem);
-                this.Invoke(LvItem, new object[] { oneLine });
+                this.Invoke(new AddListViewItemDelegate(AddListViewItem), new object[] { oneLine });
             }
             else
             {
@@ -143,8 +142,7 @@ namespace JalleTor
         {
             if (!proceed)
             {
-                string V1 = String.Format("Current firmware version is {0}. Upgrade to 1.229 or higher to configure", ReportedVersion);
-                ListViewItem LvItem = new ListViewItem(V1);
+                ListViewItem LvItem = new ListViewItem(String.Format("Current firmware version is {0}. Upgrade to 1.229 or higher to configure", ReportedVersion));
                 LvItem.ForeColor = Color.Red;
 
                 AddListViewItem(LvItem);
@@ -192,7 +190,7 @@ namespace JalleTor
 
                 // The three commands go out as one batch in array order, so 913 is sent after both
                 // 903 and 904.
-                configCommands[2] = String.Format("913 1");
+                configCommands[2] = "913 1";
 
                 comms.SendCommands(configCommands, false);
 
