@@ -65,39 +65,33 @@ namespace JalleTor
         public static int GetSCPDriverState(Int16 ScpId)
         {
             // The value is passed straight through from the driver DLL with no mapping.
-            int nResult = SCPDLL.scpGetDriverState(ScpId);
-            return nResult;
+            return SCPDLL.scpGetDriverState(ScpId);
         }
 
         public static int GetSCPTagLastPosted(Int16 ScpId)
         {
-            int nResult = SCPDLL.scpGetTagLastPosted(ScpId);
-            return nResult;
+            return SCPDLL.scpGetTagLastPosted(ScpId);
         }
 
         public static int GetSCPTagLastSent(Int16 ScpId)
         {
-            int nResult = SCPDLL.scpGetTagLastSent(ScpId);
-            return nResult;
+            return SCPDLL.scpGetTagLastSent(ScpId);
         }
         public static int GetSCPPostError()
         {
-            int nResult = SCPDLL.scpGetPostError();
-            return nResult;
+            return SCPDLL.scpGetPostError();
         }
 
         public static Int16 CheckAttachedSCP(Int16 ScpId)
         {
-            Int16 nResult = SCPDLL.scpCheckAttached(ScpId);
-            return nResult;
+            return SCPDLL.scpCheckAttached(ScpId);
         }
         /*---------------------------------------------
          *	Check if the SCP is physically connected
          -------------------------------------------*/
         public static Int16 CheckOnlineSCP(Int16 ScpId)
         {
-            Int16 nResult = SCPDLL.scpCheckOnline(ScpId);
-            return nResult;
+            return SCPDLL.scpCheckOnline(ScpId);
         }
         /*---------------------------------------------
          *	get_tran_src_name
@@ -271,7 +265,7 @@ namespace JalleTor
         /// </summary>
         public static UInt16 get_int_be(byte pData, byte pData1)
         {
-            return (UInt16)(((UInt16)(pData << 8) + pData1) & 0xFFFF);
+            return (UInt16)((pData << 8) + pData1);
         }
 
         /// <summary>
@@ -280,7 +274,7 @@ namespace JalleTor
         /// </summary>
         public static UInt16 get_int_le(byte pData, byte pData1)
         {
-            return (UInt16)(((UInt16)(pData1 << 8) + pData) & 0xFFFF);
+            return (UInt16)((pData1 << 8) + pData);
         }
 
         /// <summary>
