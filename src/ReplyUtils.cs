@@ -278,21 +278,17 @@ namespace JalleTor
         }
 
         /// <summary>
-        /// Converts seconds since 1970-01-01 into a DateTime. The constant is ticks per second
-        /// (10,000,000 ticks of 100 ns each), not nanoseconds. The result has Kind Unspecified, and
+        /// Converts seconds since 1970-01-01 into a DateTime. The result has Kind Unspecified, and
         /// no time zone conversion is done. For example, 86400 gives 1970-01-02.
         /// </summary>
         public static DateTime MyLongToDTS(long e_sec)
         {
             DateTime dt_1970 = new DateTime(1970, 1, 1);
 
-            long NANO_TO_TICK = 10000000L;
             // Very large or negative inputs can exceed the DateTime range and make the constructor
             // throw.
-            long tick = (e_sec * NANO_TO_TICK) + dt_1970.Ticks;
-            DateTime dt = new DateTime(tick);
-            
-            return dt;
+            long tick = (e_sec * TimeSpan.TicksPerSecond) + dt_1970.Ticks;
+            return new DateTime(tick);
         }
 
     }
