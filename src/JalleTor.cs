@@ -434,8 +434,8 @@ namespace JalleTor
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            LanriBexAbout BSAbout = new LanriBexAbout();
-            BSAbout.ShowDialog();
+            LanriBexAbout lanriBexAbout = new LanriBexAbout();
+            lanriBexAbout.ShowDialog();
         }
         #endregion
 
